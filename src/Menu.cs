@@ -69,6 +69,7 @@ public class Menu : MonoBehaviour
         nivelmax = PlayerPrefs.GetInt("NIVEL", 1);
         //VEROCIDAD
         VELOCIDAD = PlayerPrefs.GetFloat("VELOCIDAD", 10);
+        sonido = PlayerPrefs.GetInt("SONIDO", 1) == 1;
     }
 
     // Update is called once per frame
@@ -410,7 +411,7 @@ public class Menu : MonoBehaviour
             auxsett = 3 * pad + an + 6 * pad;
             if ((GUI.Button(new Rect(settingsPos + auxsett, shareTam, 2 * an, al), string.Empty)))
             {
-                // The sound state is saved as 1 or 0; Start does not read it back.
+                // The sound state is saved as 1 or 0.
                 sonido = !sonido;
                 if (sonido)
                     PlayerPrefs.SetInt("SONIDO", 1);
