@@ -285,15 +285,15 @@ public class GUIJuego : MonoBehaviour
     public virtual void  Share()
     {
         Application.OpenURL(ShareUrl + "?app_id="
-            + AppId
+            + WWW.EscapeURL(AppId)
             + "&link="
-            + "https://twitter.com/JaltaRio"
+            + WWW.EscapeURL("https://twitter.com/JaltaRio")
             + "&picture="
-        + "http://images.example/artwork.png"
-            + "&name=" + "Hungry Monster Balls"
-            + "&caption=" + "Playing Hungry Monster Balls"
-            + "&description=" + "I have completed level " + nivel + " in " + (Mathf.FloorToInt(tiempo) / 60).ToString("00") + ":" + (Mathf.FloorToInt(tiempo) % 60).ToString("00") + ". Try to beat my score."
-            + "&redirect_uri=" + "https://twitter.com/JaltaRio");
+        + WWW.EscapeURL("http://images.example/artwork.png")
+            + "&name=" + WWW.EscapeURL("Hungry Monster Balls")
+            + "&caption=" + WWW.EscapeURL("Playing Hungry Monster Balls")
+            + "&description=" + WWW.EscapeURL("I have completed level " + nivel + " in " + (Mathf.FloorToInt(tiempo) / 60).ToString("00") + ":" + (Mathf.FloorToInt(tiempo) % 60).ToString("00") + ". Try to beat my score.")
+            + "&redirect_uri=" + WWW.EscapeURL("https://twitter.com/JaltaRio"));
     }
 
     public virtual void  ShareT()

@@ -465,15 +465,14 @@ public class Menu : MonoBehaviour
 
     public virtual void Share()
     {
-        // Query values are joined in without URL-encoding, so the spaces and "!" in name and
-        // description go out as they are.
-        Application.OpenURL(ShareUrl + "?app_id=" + AppId +
-						"&link=" + "https://social.example/ExampleApps" +
-						"&picture=" + "https://images.example/artwork.png" +
-						"&name=" + "Hungry Monster Balls" +
-						"&caption=" + "Example Apps" +
-						"&description=" + "I am playing Hungry Monster Balls and I love it!" +
-						"&redirect_uri=" + "https://social.example/ExampleApps");
+        // Each query value is escaped so that the spaces, "!" and nested addresses go out as text.
+        Application.OpenURL(ShareUrl + "?app_id=" + WWW.EscapeURL(AppId) +
+						"&link=" + WWW.EscapeURL("https://social.example/ExampleApps") +
+						"&picture=" + WWW.EscapeURL("https://images.example/artwork.png") +
+						"&name=" + WWW.EscapeURL("Hungry Monster Balls") +
+						"&caption=" + WWW.EscapeURL("Example Apps") +
+						"&description=" + WWW.EscapeURL("I am playing Hungry Monster Balls and I love it!") +
+						"&redirect_uri=" + WWW.EscapeURL("https://social.example/ExampleApps"));
     }
 }
 [System.Serializable]

@@ -128,7 +128,7 @@ public class LevelTests : Stage
     }
 
     [Theory]
-    [InlineData("face", "http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=https://twitter.com/JaltaRio&picture=http://images.example/artwork.png&name=Hungry Monster Balls&caption=Playing Hungry Monster Balls&description=I have completed level 5 in 02:06. Try to beat my score.&redirect_uri=https://twitter.com/JaltaRio")]
+    [InlineData("face", "http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=https%3A%2F%2Ftwitter.com%2FJaltaRio&picture=http%3A%2F%2Fimages.example%2Fartwork.png&name=Hungry%20Monster%20Balls&caption=Playing%20Hungry%20Monster%20Balls&description=I%20have%20completed%20level%205%20in%2002%3A06.%20Try%20to%20beat%20my%20score.&redirect_uri=https%3A%2F%2Ftwitter.com%2FJaltaRio")]
     [InlineData("twit", "http://twitter.com/intent/tweet?text=I%20have%20completed%20level%205%20in%2002%3A06.%20Try%20to%20beat%20my%20score.&url=http%3A%2F%2Fjaltarioen.blogspot.com.es%2F&related=JaltaRio&lang=en")]
     [InlineData("nop", null)]
     public void AllBallsInForASecondWinUnlockTheNextLevelAndShareTheTime(string choice, string address)

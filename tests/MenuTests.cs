@@ -13,7 +13,7 @@ public class MenuTests : Stage
 
     [Theory]
     [InlineData(1, "https://play.google.com/store/apps/details?id=com.example.hungrymonsters")]
-    [InlineData(3, "http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=https://social.example/ExampleApps&picture=https://images.example/artwork.png&name=Hungry Monster Balls&caption=Example Apps&description=I am playing Hungry Monster Balls and I love it!&redirect_uri=https://social.example/ExampleApps")]
+    [InlineData(3, "http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=https%3A%2F%2Fsocial.example%2FExampleApps&picture=https%3A%2F%2Fimages.example%2Fartwork.png&name=Hungry%20Monster%20Balls&caption=Example%20Apps&description=I%20am%20playing%20Hungry%20Monster%20Balls%20and%20I%20love%20it%21&redirect_uri=https%3A%2F%2Fsocial.example%2FExampleApps")]
     [InlineData(4, "https://play.google.com/store/apps/developer?id=Example+Apps")]
     public void RateShareAndMoreOpenTheirAddressOnce(int button, string address)
     {
