@@ -317,11 +317,10 @@ public class GUIJuego : MonoBehaviour
         if (bolasdentro >= bolasnivel)
         {
             espera = true;
-            var aux = new int();
-            aux = PlayerPrefs.GetInt("NIVEL", 1);
+            int nivelmax = PlayerPrefs.GetInt("NIVEL", 1);
             // The next level is unlocked only when this level is the highest reached so far and is
             // not the last one. Replaying an earlier level never lowers the saved "NIVEL" value.
-            if (nivel >= aux && nivel < Menu.numniveles)
+            if (nivel >= nivelmax && nivel < Menu.numniveles)
                 PlayerPrefs.SetInt("NIVEL", nivel + 1);
         }
         else
