@@ -146,7 +146,7 @@ public class GUIJuego : MonoBehaviour
                     todo.SetActive(false);
                     if (!facesi && espera)
                     {
-                        if (nivel == 40)
+                        if (nivel == Menu.numniveles)
                             MostrarMensaje("CONGRATULATIONS YOU COMPLETE THE GAME!! PLEASE IF YOU LIKE IT SHARE IT WITH YOUR FRIENDS AND RATE THE APP", texganar, 3);
                         else
                             MostrarMensaje("Congratulations! You pass this level with a fantastic time of " + (Mathf.FloorToInt(tiempo) / 60).ToString("00") + ":" + (Mathf.FloorToInt(tiempo) % 60).ToString("00") + ". Do you wanna share this result on facebook?", texganar, 3);
