@@ -95,11 +95,11 @@ public class GUIJuego : MonoBehaviour
                     GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), tex1);
                     if (GUI.Button(new Rect(butx, buty, buttamx * 1.2f, buttamy), "RETURN TO GAME"))
                     {
-                        // Stored the opposite way from the label: "SOUND ON" is shown while sound
-                        // is on, and pressing it saves 0.
                         mostrar = !mostrar;
                         todo.SetActive(true);
                     }
+                    // Stored the opposite way from the label: "SOUND ON" is shown while sound
+                    // is on, and pressing it saves 0.
                     if (sonido)
                     {
                         if (GUI.Button(new Rect(butx, buty + buttamy + tamy / 20, buttamx * 1.2f, buttamy), "SOUND ON"))
