@@ -233,12 +233,12 @@ public class Menu : MonoBehaviour
         GUI.skin = mySkin;
         //Niveles visibles
         if (((pagina * 6) + 1) <= nivelmax)
-            if (GUI.Button(new Rect(an2, aj, an, al), ("" + string.Empty + ((pagina * 6) + 1))))
+            if (GUI.Button(new Rect(an2, aj, an, al), ("" + ((pagina * 6) + 1))))
                 Application.LoadLevel("Nivel" + ((pagina * 6) + 1));
         if (((pagina * 6) + 2) <= nivelmax)
         {
             an2 += an + pad;
-            if (GUI.Button(new Rect(an2, aj, an, al), ("" + string.Empty + ((pagina * 6) + 2))))
+            if (GUI.Button(new Rect(an2, aj, an, al), ("" + ((pagina * 6) + 2))))
                 Application.LoadLevel("Nivel" + ((pagina * 6) + 2));
 
         }
@@ -246,7 +246,7 @@ public class Menu : MonoBehaviour
         {
 
             an2 += an + pad;
-            if (GUI.Button(new Rect(an2, aj, an, al), ("" + string.Empty + ((pagina * 6) + 3))))
+            if (GUI.Button(new Rect(an2, aj, an, al), ("" + ((pagina * 6) + 3))))
                 Application.LoadLevel("Nivel" + ((pagina * 6) + 3));
 
         }
@@ -255,7 +255,7 @@ public class Menu : MonoBehaviour
 
             // The fourth button starts the second row, back at the left edge.
             an2 = anTot;//Vuelve al principio y abajo
-            if (GUI.Button(new Rect(an2, aj2, an, al), ("" + string.Empty + ((pagina * 6) + 4))))
+            if (GUI.Button(new Rect(an2, aj2, an, al), ("" + ((pagina * 6) + 4))))
                 Application.LoadLevel("Nivel" + ((pagina * 6) + 4));
 
         }
@@ -263,7 +263,7 @@ public class Menu : MonoBehaviour
         {
 
             an2 += an + pad;
-            if (GUI.Button(new Rect(an2, aj2, an, al), ("" + string.Empty + ((pagina * 6) + 5))))
+            if (GUI.Button(new Rect(an2, aj2, an, al), ("" + ((pagina * 6) + 5))))
                 Application.LoadLevel("Nivel" + ((pagina * 6) + 5));
 
         }
@@ -271,7 +271,7 @@ public class Menu : MonoBehaviour
         {
 
             an2 += an + pad;
-            if (GUI.Button(new Rect(an2, aj2, an, al), ("" + string.Empty + ((pagina * 6) + 6))))
+            if (GUI.Button(new Rect(an2, aj2, an, al), ("" + ((pagina * 6) + 6))))
                 Application.LoadLevel("Nivel" + ((pagina * 6) + 6));
 
         }
