@@ -125,7 +125,6 @@ public class Menu : MonoBehaviour
         // With a 1280x720 screen, pad=18, an=160 and al=120, so anTot = 640 - (178*6)/2 + 18 =
         // 124.
         int anTot =	Screen.width / 2 - ((an + pad) * numImag) / 2 + pad;	//Ancho total que cogen los 4 botones
-        int aj = Screen.height/2 - al/2;			// Altura en la que empiezan
         int ap = anTot;								// Variable auxiliar
 
         // Everything is reset on each pass through the main screen, so every door and settings
@@ -195,14 +194,6 @@ public class Menu : MonoBehaviour
 
     public virtual void MenuPlay()
     {
-        int pad = Screen.height / 40;					// Padding
-        int numImag = 6;							//Número de imágenes en pantalla
-        int an = Screen.width / 8;					// Ancho del botón
-        int al = Screen.height / 6;					// Alto del botón
-        int anTot =	Screen.width / 2 - ((an + pad) * numImag) / 2 + pad;	//Ancho total que cogen los 4 botones
-        int aj = Screen.height/2 - al/2;			// Altura en la que empiezan
-        int ap = anTot;								// Variable auxiliar
-
 		//Puertas desplazadas de izda. a drcha.
 		GUI.DrawTexture(new Rect(0, puertaizq, Screen.width, Screen.height), tex1);
 		GUI.DrawTexture(new Rect(0, puertader, Screen.width, Screen.height), tex2);
@@ -225,7 +216,6 @@ public class Menu : MonoBehaviour
         int pei = Screen.width/15;								//Padding vertical lateral back y forth
         int anTot=	Screen.width / 2 - (an * nColu) / 2 - pad * (nColu - 1) + pad;	// Ancho inicial en el que empiezan los botones de arriba
         int aj = Screen.height / 2 - ((al + pada) * 2) / 2 + 2*pada;			// Altura inicial en el que empiezan los botones de arriba
-        int ap = anTot;											// Variable auxiliar
         int an2 = anTot;										//Variable posición horizontal segunda fila
         int aj2 = aj + al + pada;								//Variable Altura en la que comienza la segunda fila de botones
 
@@ -368,12 +358,8 @@ public class Menu : MonoBehaviour
     public void MenuSettings()
     {
         int pad = Screen.height / 40;				// Padding
-        int numImag = 6;							//Número de imágenes en pantalla
         int an = Screen.width / 8;					// Ancho del botón
         int al = Screen.height / 6;					// Alto del botón
-        int anTot =	Screen.width / 2 - ((an + pad) * numImag) / 2 + pad;	//Ancho total que cogen los 4 botones
-        int aj = Screen.height/2 - al/2;			// Altura en la que empiezan
-        int ap = anTot;								// Variable auxiliar
 
 		//SettingsGUI.skin
         GUI.skin = skinPuerta;
